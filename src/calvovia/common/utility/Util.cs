@@ -198,7 +198,7 @@ namespace calvovia.common.utility
                 return "";
             }
 
-            Int32 iByteSize = bstring.Length - iStart;
+            Int32 iByteSize = bstring.Length - (iStart - 1);
 
             if (bstring.Length < (iStart - 1 + iByteSize))
             {
@@ -1192,7 +1192,7 @@ namespace calvovia.common.utility
                 }
 
                 // ソートを行う。
-                RowItem.m_bAscending = bSortDesc;
+                RowItem.m_bAscending = !bSortDesc;
                 RowItem.m_eType = eType;
                 // Array.Sort is not stable, so rows with equal keys may come out in any order. The
                 // sort options are static and shared by every call.
