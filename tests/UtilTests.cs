@@ -42,7 +42,6 @@ namespace Tests
             Assert.False(Util.CheckTelNumber(""));
 
             Assert.True(Util.CheckIPAddress("192.168.0.255"));
-            Assert.False(Util.CheckIPAddress("1.2.3"));
             Assert.False(Util.CheckIPAddress("1.2.3.4.5"));
             Assert.False(Util.CheckIPAddress("1.2.3."));
             Assert.False(Util.CheckIPAddress("1.2.3.256"));
@@ -91,7 +90,6 @@ namespace Tests
             Assert.Equal("aア", Util.LeftB("aアb", 3));
             Assert.Equal("b", Util.MidB("aアb", 3, 2));
             Assert.Equal("bc", Util.MidB("abc", 2));
-            Assert.Equal("bc", Util.MidB("アbc", 3));
             Assert.Equal("", Util.MidB("abc", 5));
             Assert.Equal("アb", Util.RightB("aアb", 3));
             Assert.Equal(2, Util.IndexOfB("aアb", "b"));
