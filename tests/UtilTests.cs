@@ -20,6 +20,7 @@ namespace Tests
             Assert.True(Util.InputCheck("ヤマダ　タロー", Util.InputChkType.ZENKANA));
             Assert.False(Util.InputCheck("やまだ", Util.InputChkType.ZENKANA));
             Assert.True(Util.InputCheck("ﾔﾏﾀﾞ", Util.InputChkType.HANKANA));
+            Assert.True(Util.InputCheck("ｽｰﾊﾟｰｦｯ", Util.InputChkType.HANKANA));
             Assert.True(Util.InputCheck("やまだ", Util.InputChkType.ZENHIRA));
             Assert.True(Util.InputCheck("abcXYZ", Util.InputChkType.HANEIJI));
             Assert.False(Util.InputCheck("ab1", Util.InputChkType.HANEIJI));
@@ -60,14 +61,18 @@ namespace Tests
             Assert.Equal(1234, Util.GetNumber("1,234"));
             Assert.Equal(1234, Util.GetNumber((object)"\\1,234"));
             Assert.Equal(-1, Util.GetNumber("abc"));
+            Assert.Equal(0, Util.GetNumber((object)"1-2", 0));
+            Assert.Equal(0, Util.GetNumber("99999999999", 0));
             Assert.Equal(0, Util.GetNumber((object)null, 0));
             Assert.Equal(9876543210L, Util.GetNumberInt64("9,876,543,210"));
             Assert.Equal(-1L, Util.GetNumberInt64((object)"x"));
             Assert.Equal(1234.5, Util.GetDouble("1,234.5"));
             Assert.Equal(0.0, Util.GetDouble((object)"x", 0.0));
+            Assert.Equal(0.0, Util.GetDouble("1.2.3", 0.0));
             Assert.Equal(0.1m, Util.GetDecimal("0.1"));
             Assert.Equal(7m, Util.GetDecimal((object)DBNull.Value, 7m));
             Assert.Equal("", Util.NulltoSpeace(DBNull.Value));
+            Assert.True(Util.IsNull(null));
             Assert.True(Util.GetBoolean("2"));
             Assert.False(Util.GetBoolean("0"));
             Assert.False(Util.GetBoolean("abc"));
@@ -94,6 +99,8 @@ namespace Tests
             Assert.Equal("アb", Util.RightB("aアb", 3));
             Assert.Equal(2, Util.IndexOfB("aアb", "b"));
             Assert.Equal("aア", Util.getStrPull("aアイ", 1, 4));
+            Assert.Equal("bcア", Util.getStrPull("abcアイ", 2, 4));
+            Assert.Equal("", Util.getStrPull("アイ", 1, 1));
         }
 
         [Fact]

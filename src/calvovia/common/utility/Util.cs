@@ -132,7 +132,7 @@ namespace calvovia.common.utility
         /// <returns></returns>
         public static bool IsNull(object oWord)
         {
-            if (oWord.ToString() == null || oWord.ToString().Length == 0)
+            if (oWord == null || oWord.ToString() == null || oWord.ToString().Length == 0)
             {
                 return true;
             }
@@ -238,7 +238,7 @@ namespace calvovia.common.utility
             System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Shift_JIS");
             byte[] bstring = enc.GetBytes(stTarget);
 
-            if (bstring.Length < iStart)
+            if (bstring.Length < iStart || 0 == iByteSize)
             {
                 return "";
             }
@@ -302,6 +302,11 @@ namespace calvovia.common.utility
             int idata = 0;
             int ibuf = 0;
 
+            // The count starts at byte iStart; a character cut there is dropped.
+            if (1 < iStart)
+            {
+                strData = Util.MidB(strData, iStart);
+            }
             // Characters are added while the running Shift_JIS byte count stays within iCnt, so a
             // two-byte character is never cut. Example: "アイウ" with iCnt 5 stops at 4 bytes and
             // returns "アイ". An empty string returns "".
@@ -511,7 +516,7 @@ namespace calvovia.common.utility
                     regex = new System.Text.RegularExpressions.Regex(@"^[ァ-ヴ!ー]+$");
                     break;
                 case InputChkType.HANKANA: // 半角カナ入力チェック用
-                    regex = new System.Text.RegularExpressions.Regex(@"^[ｱ-ﾞ]+$");
+                    regex = new System.Text.RegularExpressions.Regex(@"^[ｦ-ﾟ]+$");
                     break;
                 case InputChkType.HANEIJI: // 半角英字入力チェック用
                     regex = new System.Text.RegularExpressions.Regex(@"^[a-zA-Z]+$");
@@ -567,7 +572,7 @@ namespace calvovia.common.utility
             // Null and DBNull become "" and fail this check, so they also get the default.
             if (Util.isNumChk(szNumber.Trim()))
             {
-                iRes = int.Parse(szNumber);
+                iRes = int.TryParse(szNumber, out int iNumber) ? iNumber : iRes;
             }
 
             return iRes;
@@ -591,7 +596,7 @@ namespace calvovia.common.utility
             }
             if (Util.isNumChk(szNumber.Trim()))
             {
-                iRes = int.Parse(szNumber);
+                iRes = int.TryParse(szNumber, out int iNumber) ? iNumber : iRes;
             }
 
             return iRes;
@@ -615,7 +620,7 @@ namespace calvovia.common.utility
             }
             if (Util.isNumChk(szNumber.Trim()))
             {
-                lRes = long.Parse(szNumber);
+                lRes = long.TryParse(szNumber, out long lNumber) ? lNumber : lRes;
             }
 
             return lRes;
@@ -637,7 +642,7 @@ namespace calvovia.common.utility
             }
             if (Util.isNumChk(szNumber.Trim()))
             {
-                lRes = long.Parse(szNumber);
+                lRes = long.TryParse(szNumber, out long lNumber) ? lNumber : lRes;
             }
 
             return lRes;
@@ -664,7 +669,7 @@ namespace calvovia.common.utility
 
             if (Util.isDecimalChk(szNumber.Trim()))
             {
-                dRes = double.Parse(szNumber);
+                dRes = double.TryParse(szNumber, out double dNumber) ? dNumber : dRes;
             }
 
             //復帰
@@ -693,7 +698,7 @@ namespace calvovia.common.utility
 
             if (Util.isDecimalChk(szNumber.Trim()))
             {
-                dRes = double.Parse(szNumber);
+                dRes = double.TryParse(szNumber, out double dNumber) ? dNumber : dRes;
             }
 
             return dRes;
@@ -721,7 +726,7 @@ namespace calvovia.common.utility
 
             if (Util.isDecimalChk(szNumber.Trim()))
             {
-                dRes = decimal.Parse(szNumber);
+                dRes = decimal.TryParse(szNumber, out decimal dNumber) ? dNumber : dRes;
             }
 
             return dRes;
@@ -748,7 +753,7 @@ namespace calvovia.common.utility
 
             if (Util.isDecimalChk(szNumber.Trim()))
             {
-                dRes = decimal.Parse(szNumber);
+                dRes = decimal.TryParse(szNumber, out decimal dNumber) ? dNumber : dRes;
             }
 
             return dRes;
@@ -1441,9 +1446,15 @@ namespace calvovia.common.utility
                 // configuration.
                 SmtpClient objSMTP = new SmtpClient();
 
-                objSMTP.Send(objMail);
-
-                objMail.Dispose();
+                try
+                {
+                    objSMTP.Send(objMail);
+                }
+                finally
+                {
+                    objMail.Dispose();
+                    objSMTP.Dispose();
+                }
 
                 bRes = true;
             }
