@@ -685,8 +685,7 @@ namespace calvovia.common.utility
         {
             //ローカル変数
             string szNumber = Util.NulltoSpeace(dat);
-            // -1.0f widens to exactly -1.0 as a double.
-            double dRes = -1.0f;
+            double dRes = -1;
 
             szNumber = szNumber.Trim().Replace(",", "");
             szNumber = szNumber.Trim().Replace("\\", "");
@@ -1049,7 +1048,7 @@ namespace calvovia.common.utility
             // A negative iDigits rounds to tens and above: 1234 with -1 gives 123.4 + 0.5, floored
             // to 123, so 1230.
             decimal dbDigitsRoot = (decimal)Math.Pow(10, iDigits);
-            return dValue > 0 ? ((decimal)Math.Floor(dValue * dbDigitsRoot + dbHalf) / dbDigitsRoot) : ((decimal)Math.Ceiling(dValue * dbDigitsRoot - dbHalf) / dbDigitsRoot);
+            return dValue > 0 ? (Math.Floor(dValue * dbDigitsRoot + dbHalf) / dbDigitsRoot) : (Math.Ceiling(dValue * dbDigitsRoot - dbHalf) / dbDigitsRoot);
         }
 
         /// <summary>
@@ -1066,7 +1065,7 @@ namespace calvovia.common.utility
             decimal dbValue = (decimal)dValue;
 
             decimal dbDigitsRoot = (decimal)Math.Pow(10, iDigits);
-            return (double)(dValue > 0 ? (decimal)Math.Floor(dbValue * dbDigitsRoot + dbHalf) / dbDigitsRoot : (decimal)Math.Ceiling(dbValue * dbDigitsRoot - dbHalf) / dbDigitsRoot);
+            return (double)(dValue > 0 ? Math.Floor(dbValue * dbDigitsRoot + dbHalf) / dbDigitsRoot : Math.Ceiling(dbValue * dbDigitsRoot - dbHalf) / dbDigitsRoot);
         }
 
         /// <summary>
