@@ -150,13 +150,12 @@ namespace calvovia.common.utility
         {
             // Both strings go through Shift_JIS before the search, so characters it cannot encode
             // are replaced in both. The result is a character index, not a byte offset.
-            System.Text.Encoding TargetEnc = System.Text.Encoding.GetEncoding("Shift_JIS");
-            System.Text.Encoding CompEnc = System.Text.Encoding.GetEncoding("Shift_JIS");
+            System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Shift_JIS");
 
-            byte[] TargetByte = TargetEnc.GetBytes(stTarget);
-            byte[] CompByte = CompEnc.GetBytes(stcomp.ToString());
+            byte[] TargetByte = enc.GetBytes(stTarget);
+            byte[] CompByte = enc.GetBytes(stcomp.ToString());
 
-            return TargetEnc.GetString(TargetByte).IndexOf(CompEnc.GetString(CompByte));
+            return enc.GetString(TargetByte).IndexOf(enc.GetString(CompByte));
         }
 		
         /// <summary>
@@ -208,17 +207,17 @@ namespace calvovia.common.utility
             // This uses the same edge trimming as the three-argument overload below.
             string tmpstring = enc.GetString(bstring, iStart - 1, iByteSize);
             string bufstring = enc.GetString(bstring, 0, iStart);
-            char lefttempstring = stTarget[bufstring.Length - 1];
+            char leftchar = stTarget[bufstring.Length - 1];
 
-            if (tmpstring != "" && lefttempstring != tmpstring[0])
+            if (tmpstring != "" && leftchar != tmpstring[0])
             {
                 tmpstring = tmpstring.Substring(1);
             }
 
             bufstring = enc.GetString(bstring, 0, iStart - 1 + iByteSize);
-            char righttempstring = stTarget[bufstring.Length - 1];
+            char rightchar = stTarget[bufstring.Length - 1];
 
-            if (tmpstring != "" && righttempstring != tmpstring[tmpstring.Length - 1])
+            if (tmpstring != "" && rightchar != tmpstring[tmpstring.Length - 1])
             {
                 tmpstring = tmpstring.Substring(0, tmpstring.Length - 1);
             }
@@ -256,11 +255,11 @@ namespace calvovia.common.utility
             // Decoding the bytes up to and including the start byte gives a string whose last
             // character is the one that holds that byte.
             string bufstring = enc.GetString(bstring, 0, iStart);
-            char lefttempstring = stTarget[bufstring.Length - 1];
+            char leftchar = stTarget[bufstring.Length - 1];
 
             // Example: "aアb" is 4 bytes. A range starting at byte 3 begins inside 'ア', so its
             // first decoded character is not 'ア' and is removed.
-            if (tmpstring != "" && lefttempstring != tmpstring[0])
+            if (tmpstring != "" && leftchar != tmpstring[0])
             {
                 tmpstring = tmpstring.Substring(1);
             }
@@ -268,9 +267,9 @@ namespace calvovia.common.utility
             bufstring = enc.GetString(bstring, 0, iStart - 1 + iByteSize);
             // In the same way, the last character is dropped when the range ends inside a two-byte
             // character.
-            char righttempstring = stTarget[bufstring.Length - 1];
+            char rightchar = stTarget[bufstring.Length - 1];
 
-            if (tmpstring != "" && righttempstring != tmpstring[tmpstring.Length - 1])
+            if (tmpstring != "" && rightchar != tmpstring[tmpstring.Length - 1])
             {
                 tmpstring = tmpstring.Substring(0, tmpstring.Length - 1);
             }
@@ -1132,10 +1131,10 @@ namespace calvovia.common.utility
         {
             // Multiplying in decimal avoids binary error for short values, so 0.1 × 3 gives 0.3,
             // not 0.30000000000000004. Values outside decimal's range throw OverflowException.
-            decimal dbawrite = new decimal(fV0);
-            decimal dbaread = new decimal(fV1);
+            decimal dbV0 = new decimal(fV0);
+            decimal dbV1 = new decimal(fV1);
 
-            return (double)decimal.Multiply(dbawrite, dbaread);
+            return (double)decimal.Multiply(dbV0, dbV1);
         }
         /// <summary>
         /// 10進数での浮動小数点数計算
