@@ -1206,7 +1206,7 @@ namespace calvovia.common.utility
                 // The copy takes only column names, and DataColumnCollection.Add(string) makes
                 // string columns, so the copied values are stored as text.
                 sort.Tables.Add(ds.Tables[0].TableName);
-                int iColTot = ds.Tables[0].Rows[0].Table.Columns.Count;
+                int iColTot = ds.Tables[0].Columns.Count;
 
                 for (int i = 0; i < iColTot; i++)
                 {
