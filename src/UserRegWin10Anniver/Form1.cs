@@ -17,8 +17,7 @@ namespace UserRegWin10Anniver
                 RegistryUtil regist = new RegistryUtil("Software\\Calvovia\\SignSet");
                 if (null != regist)
                 {
-                    RegistUser.ActivateSerial.RegistFlags eFlags = RegistUser.ActivateSerial.RegistFlags.None;
-                    eFlags = (RegistUser.ActivateSerial.RegistFlags)regist.GetRegistryValue(RegistryUtil.KeyType.CURRENT_USER, "State", RegistUser.ActivateSerial.RegistFlags.Owner | RegistUser.ActivateSerial.RegistFlags.Serial | RegistUser.ActivateSerial.RegistFlags.Install);
+                    RegistUser.ActivateSerial.RegistFlags eFlags = (RegistUser.ActivateSerial.RegistFlags)regist.GetRegistryValue(RegistryUtil.KeyType.CURRENT_USER, "State", RegistUser.ActivateSerial.RegistFlags.Owner | RegistUser.ActivateSerial.RegistFlags.Serial | RegistUser.ActivateSerial.RegistFlags.Install);
                     // Regist is OR-ed into the flags read from State, so bits already set are kept
                     // and running the tool again changes nothing.
                     eFlags = eFlags | RegistUser.ActivateSerial.RegistFlags.Regist;
